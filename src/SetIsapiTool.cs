@@ -3,6 +3,7 @@ using System.IO;
 using System.Text;
 using System.Diagnostics;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 
 namespace IsaiTool
 {
@@ -82,10 +83,12 @@ namespace IsaiTool
                 // Sending exit as the last line makes cmd terminate, which closes its output so
                 // ReadToEnd below can return.
                 oprocess.StandardInput.WriteLine("exit");
+                // The error stream is read at the same time, so a full error pipe can't block cmd.
+                Task<string> errorRead = oprocess.StandardError.ReadToEndAsync();
                 string strOutput = oprocess.StandardOutput.ReadToEnd();
                 Trace.WriteLine("output:");
                 Trace.WriteLine(strOutput);
-                string strerror = oprocess.StandardError.ReadToEnd();
+                string strerror = errorRead.Result;
                 Trace.WriteLine("errput:");
                 Trace.WriteLine(strerror);
                 // Waits at most 10 seconds; the result is ignored.

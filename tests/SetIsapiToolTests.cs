@@ -1,4 +1,5 @@
 using System.IO;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace IsaiTool.Tests
@@ -22,11 +23,15 @@ namespace IsaiTool.Tests
             Assert.Equal(new[] { "one", "two" }, File.ReadAllLines(output));
         }
 
-        [Fact]
-        public void Shellone_ErrorStreamGivesFalse()
+        [Theory]
+        [InlineData("echo bad 1>&2")]
+        [InlineData("yes x | head -n 100000 1>&2")] // more than a pipe holds
+        public void Shellone_ErrorStreamGivesFalse(string line)
         {
-            string commands = WriteCommands(Directory.CreateTempSubdirectory().FullName, "echo bad 1>&2");
-            Assert.False(SetIsapiTool.Shellone(commands));
+            string commands = WriteCommands(Directory.CreateTempSubdirectory().FullName, line);
+            Task<bool> run = Task.Run(() => SetIsapiTool.Shellone(commands));
+            Assert.True(run.Wait(30000), "Shellone did not return");
+            Assert.False(run.Result);
         }
     }
 }
