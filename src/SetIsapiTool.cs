@@ -67,7 +67,7 @@ namespace IsaiTool
                 ostarinfo.RedirectStandardOutput = true;
                 ostarinfo.RedirectStandardError = true;
 
-                Process oprocess = new Process();
+                using Process oprocess = new Process();
                 oprocess.StartInfo = ostarinfo;
                 oprocess.Start();
 
