@@ -60,15 +60,15 @@ namespace IsaiTool
             try
             {
                 List<string> commands = GetCommands(sfilename);
-                ProcessStartInfo ostarinfo = new ProcessStartInfo("cmd");
-                ostarinfo.CreateNoWindow = true;
-                ostarinfo.UseShellExecute = false;
-                ostarinfo.RedirectStandardInput = true;
-                ostarinfo.RedirectStandardOutput = true;
-                ostarinfo.RedirectStandardError = true;
+                ProcessStartInfo ostartinfo = new ProcessStartInfo("cmd");
+                ostartinfo.CreateNoWindow = true;
+                ostartinfo.UseShellExecute = false;
+                ostartinfo.RedirectStandardInput = true;
+                ostartinfo.RedirectStandardOutput = true;
+                ostartinfo.RedirectStandardError = true;
 
                 using Process oprocess = new Process();
-                oprocess.StartInfo = ostarinfo;
+                oprocess.StartInfo = ostartinfo;
                 oprocess.Start();
 
                 // A null or empty list still runs cmd with only exit, so a missing file can yield
