@@ -75,9 +75,9 @@ namespace IsaiTool
                 // true.
                 if (commands != null && commands.Count > 0)
                 {
-                    foreach (string _l in commands)
+                    foreach (string command in commands)
                     {
-                        oprocess.StandardInput.WriteLine(_l);
+                        oprocess.StandardInput.WriteLine(command);
                     }
                 }
                 // Sending exit as the last line makes cmd terminate, which closes its output so
